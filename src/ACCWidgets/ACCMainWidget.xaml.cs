@@ -1,11 +1,8 @@
-using ACCManager.TCP;
-using ACCManager.TCP.Binding;
-using ACCManager.Util;
+using ACCLib.ACCSharedMemory;
 using ACCServerNamespace;
+using ACCWidgets.Models;
 using LiveCharts;
-using LiveCharts.Defaults;
 using LiveCharts.Wpf;
-using LiveCharts.Wpf.Charts.Base;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

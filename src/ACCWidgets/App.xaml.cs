@@ -1,4 +1,6 @@
+using ACCLib.ACCSharedMemory;
 using ACCServerNamespace;
+using ACCWidgets.Models;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -408,26 +410,26 @@ namespace ACCWidgets
         private void SetTexts()
         {
             TextsDict = new Dictionary<ACCPhysics, string>();
-            TextsDict.Add(ACCPhysics.gForce, "GForce");
-            TextsDict.Add(ACCPhysics.wheelSlip, "W-Slip");
-            TextsDict.Add(ACCPhysics.gas, "Throttle");
-            TextsDict.Add(ACCPhysics.brake, "Brake");
-            TextsDict.Add(ACCPhysics.tyreCoreTemp, "T-Temp");
-            TextsDict.Add(ACCPhysics.suspension, "Suspen.");
-            TextsDict.Add(ACCPhysics.damage, "Damage");
-            TextsDict.Add(ACCPhysics.speed, "Speed");
-            TextsDict.Add(ACCPhysics.rpm, "RPM");
-            TextsDict.Add(ACCPhysics.padLife, "PadLife");
-            TextsDict.Add(ACCPhysics.discLife, "DiscLife");
-            TextsDict.Add(ACCPhysics.heading, "Heading");
-            TextsDict.Add(ACCPhysics.pitch, "Pitch");
-            TextsDict.Add(ACCPhysics.roll, "Roll");
-            TextsDict.Add(ACCPhysics.turboBoost, "Turbo");
-            TextsDict.Add(ACCPhysics.BrakePadCompoundFront, "Brake Front");
-            TextsDict.Add(ACCPhysics.BrakePadCompoundRear, "Brake Rear");
-            TextsDict.Add(ACCPhysics.velocity, "V-Vector");
-            TextsDict.Add(ACCPhysics.localvelocity, "L-V-Vektor");
-            TextsDict.Add(ACCPhysics.localangularvelocity, "L-Angle-Vector");
+            TextsDict.Add(Models.ACCPhysics.gForce, "GForce");
+            TextsDict.Add(Models.ACCPhysics.wheelSlip, "W-Slip");
+            TextsDict.Add(Models.ACCPhysics.gas, "Throttle");
+            TextsDict.Add(Models.ACCPhysics.brake, "Brake");
+            TextsDict.Add(Models.ACCPhysics.tyreCoreTemp, "T-Temp");
+            TextsDict.Add(Models.ACCPhysics.suspension, "Suspen.");
+            TextsDict.Add(Models.ACCPhysics.damage, "Damage");
+            TextsDict.Add(Models.ACCPhysics.speed, "Speed");
+            TextsDict.Add(Models.ACCPhysics.rpm, "RPM");
+            TextsDict.Add(Models.ACCPhysics.padLife, "PadLife");
+            TextsDict.Add(Models.ACCPhysics.discLife, "DiscLife");
+            TextsDict.Add(Models.ACCPhysics.heading, "Heading");
+            TextsDict.Add(Models.ACCPhysics.pitch, "Pitch");
+            TextsDict.Add(Models.ACCPhysics.roll, "Roll");
+            TextsDict.Add(Models.ACCPhysics.turboBoost, "Turbo");
+            TextsDict.Add(Models.ACCPhysics.BrakePadCompoundFront, "Brake Front");
+            TextsDict.Add(Models.ACCPhysics.BrakePadCompoundRear, "Brake Rear");
+            TextsDict.Add(Models.ACCPhysics.velocity, "V-Vector");
+            TextsDict.Add(Models.ACCPhysics.localvelocity, "L-V-Vektor");
+            TextsDict.Add(Models.ACCPhysics.localangularvelocity, "L-Angle-Vector");
         }
         public static void OpenNewFeaturesWindow(string header, string text)
         {

@@ -1,6 +1,5 @@
 using ACCLib.ACCSharedMemory;
 using LiveCharts;
-using LiveCharts.Defaults;
 using LiveCharts.Wpf;
 using System;
 using System.Collections.Generic;

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace ACCServerNamespace
+{
+    public class ACCFeatures : Window
+    {
+    }
+}
