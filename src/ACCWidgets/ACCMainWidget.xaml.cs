@@ -97,23 +97,27 @@ namespace ACCWidgets
         /// <summary>
         /// Must alternate with the opposite mode: a second true in a row would save 0,0 over the
         /// stored position, so the latches in the pit handlers let only a change of state through.
+        /// The graphics event runs on a pool thread, so the window changes go through the Dispatcher.
         /// </summary>
         private void SetPitstopMode(bool pitstop)
         {
-            if (pitstop)
+            this.Dispatcher.Invoke(() =>
             {
-                main.Visibility = Visibility.Hidden;
-                LastTop = this.Top;
-                LastLeft = this.Left;
-                this.Top = 0;
-                this.Left = 0;
-            }
-            else
-            {
-                main.Visibility = Visibility.Visible;
-                this.Top = LastTop;
-                this.Left = LastLeft;
-            }
+                if (pitstop)
+                {
+                    main.Visibility = Visibility.Hidden;
+                    LastTop = this.Top;
+                    LastLeft = this.Left;
+                    this.Top = 0;
+                    this.Left = 0;
+                }
+                else
+                {
+                    main.Visibility = Visibility.Visible;
+                    this.Top = LastTop;
+                    this.Left = LastLeft;
+                }
+            });
         }
 
         #region Methods
