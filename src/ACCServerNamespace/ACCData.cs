@@ -61,8 +61,8 @@ namespace ACCServerNamespace
 
             /// <summary>
             /// Downloads the skin catalogue and fills in model, class and image URLs for each entry
-            /// from carList. Returns the enriched list, or null when the download, the parse or any
-            /// per-entry step throws, so callers must handle null.
+            /// from carList; entries whose Id has no row in carList are left out. Returns the
+            /// enriched list, or null when the download or the parse throws, so callers must handle null.
             /// </summary>
             public static List<CarItem> GetCarList()
             {                
@@ -74,12 +74,11 @@ namespace ACCServerNamespace
                         // thread freezes it until the file arrives or the request fails.
                         var temp = ACCFileFunctions.ReadAvailableCars(new System.IO.MemoryStream(
                             wc.DownloadData("https://www.skins-host.example/Widget/availableCars.xml")));
+                        temp.RemoveAll(x => !ACCData.carList.Any(y => y.ID.Equals(x.Id)));
                         temp.ForEach(x => {
                             // The match is by ID alone and takes the first hit, so IDs in carList
-                            // must stay unique or later rows with the same ID are never found. An
-                            // Id with no row in carList leaves toy null, the next line throws, and
-                            // the catch below turns that into a null result for the whole download
-                            // rather than a shorter list.
+                            // must stay unique or later rows with the same ID are never found.
+                            // Entries with no row were removed above, so toy is never null.
                             var toy = ACCData.carList.Where(y => y.ID.Equals(x.Id)).FirstOrDefault();
                             // The catalogue value is appended to the Skins folder URL, so it must
                             // be a file name relative to that folder.

@@ -175,11 +175,15 @@ namespace ACCWidgets
             try
             {
                 // The window is the first 2% of the lap with 0 excluded, e.g. a normalized
-                // position of 0.01 is inside and 0.02 is not.
-                if (Graphics.normalizedCarPosition > 0 && Graphics.normalizedCarPosition < 0.02 && !passedFinishLine)
+                // position of 0.01 is inside and 0.02 is not. The flag is reset only outside it, so
+                // a lap raises the finish line once.
+                if (Graphics.normalizedCarPosition > 0 && Graphics.normalizedCarPosition < 0.02)
                 {
-                    passedFinishLine = true;
-                    OnFinishLine();
+                    if (!passedFinishLine)
+                    {
+                        passedFinishLine = true;
+                        OnFinishLine();
+                    }
                 }
                 else
                 {
@@ -199,7 +203,8 @@ namespace ACCWidgets
                 
             });
             // The handler closes the timer after its first tick, so despite AutoReset it fires
-            // once, 5 s after the finish line.
+            // once, 5 s after the finish line. A timer still pending is closed before it is replaced.
+            _showRAMTimer?.Close();
             _showRAMTimer = new System.Timers.Timer(5000);
             _showRAMTimer.AutoReset = true;
             _showRAMTimer.Elapsed += _showRAMTimer_Elapsed;
@@ -213,9 +218,11 @@ namespace ACCWidgets
               
 
             });
-            // Closing and nulling here is what makes this timer one-shot.
-            _showRAMTimer.Close();
-            _showRAMTimer = null;
+            // Closing the timer that fired is what makes it one-shot; the field is cleared only if
+            // it still holds that timer.
+            var timer = (System.Timers.Timer)sender;
+            timer.Close();
+            if (_showRAMTimer == timer) _showRAMTimer = null;
         }
 
         private void OnIsNotInPitstop()
@@ -392,15 +399,18 @@ namespace ACCWidgets
         }
         /// <summary>
         /// Stopping and detaching here makes the timer one-shot despite AutoReset. The Elapsed
-        /// event runs on a pool thread, so the visibility change goes through the Dispatcher.
+        /// event runs on a pool thread, so the field and the visibility change go through the
+        /// Dispatcher, like the mouse-enter handlers; a timer replaced meanwhile stops only itself.
         /// </summary>
         private void _showSettings_Elapsed(object sender, ElapsedEventArgs e)
         {
-            _showSettings.Stop();
-            _showSettings.Elapsed -= _showSettings_Elapsed;
-            _showSettings = null;
             this.Dispatcher.Invoke(() =>
             {
+                var timer = (System.Timers.Timer)sender;
+                timer.Stop();
+                timer.Elapsed -= _showSettings_Elapsed;
+                if (_showSettings != timer) return;
+                _showSettings = null;
                 settings.Visibility = Visibility.Hidden;
                 close.Visibility = Visibility.Hidden;
             });

@@ -170,9 +170,13 @@ namespace ACCWidgets
             {
                 ACCData.Profile = new WidgetProfile();
                 ACCData.Profile.DefaultCarSkins = new List<CarItem>();
-                ACCFileFunctions.Write<WidgetProfile>(ACCData.Profile, ACCData.GlobalConnection.ApplicationFolder + "\\profile.xml");
-                ACCFileFunctions.EncryptToFileFeatures(ACCData.GlobalConnection.ApplicationFolder + "\\profile.xml", ACCData.GlobalConnection.ApplicationFolder + "\\profile_enc.xml", ACCData.GlobalConnection.HardwareKey);
-                File.Delete(ACCData.GlobalConnection.ApplicationFolder + "\\profile.xml");
+                // A stored profile that failed to read is kept, so its skins are not lost.
+                if (!File.Exists(ACCData.GlobalConnection.ApplicationFolder + "\\profile_enc.xml"))
+                {
+                    ACCFileFunctions.Write<WidgetProfile>(ACCData.Profile, ACCData.GlobalConnection.ApplicationFolder + "\\profile.xml");
+                    ACCFileFunctions.EncryptToFileFeatures(ACCData.GlobalConnection.ApplicationFolder + "\\profile.xml", ACCData.GlobalConnection.ApplicationFolder + "\\profile_enc.xml", ACCData.GlobalConnection.HardwareKey);
+                    File.Delete(ACCData.GlobalConnection.ApplicationFolder + "\\profile.xml");
+                }
             }
 
             foreach (var skin in ACCData.Profile.DefaultCarSkins)
@@ -342,9 +346,16 @@ namespace ACCWidgets
         }
         public void UpdateAll()
         {
-            UpdateFeatures();
-            UpdatePricing();
-            UpdateProfile();
+            // Pricing and profile load even when the features step throws.
+            try
+            {
+                UpdateFeatures();
+            }
+            finally
+            {
+                UpdatePricing();
+                UpdateProfile();
+            }
         }
         private void UpdatePricing()
         {
@@ -403,7 +414,8 @@ namespace ACCWidgets
             if (accGameThread != null)
             {
                 game.Stop();
-                accGameThread.Abort();
+                // The thread ended once game.Start returned; Abort throws on this runtime.
+                accGameThread.Join();
             }
             return true;
         }

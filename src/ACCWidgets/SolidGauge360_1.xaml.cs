@@ -45,6 +45,9 @@ namespace ACCWidgets
 
         private void SolidGauge360_1_Loaded(object sender, RoutedEventArgs e)
         {
+            // The canvas has its size only once laid out, so the texts set in the window's
+            // constructor are placed again here.
+            PrintText();
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -66,6 +69,7 @@ namespace ACCWidgets
 
         private void PrintText()
         {
+            canGraph.Children.Clear();
             double w = canGraph.ActualWidth;
             double h = canGraph.ActualHeight;
             double cx = w / 2;
@@ -82,8 +86,8 @@ namespace ACCWidgets
 
 
 
-            // Labels sit 120° apart with the first centred at 150. Each call adds three new labels
-            // and leaves existing canvas children in place.
+            // Labels sit 120° apart with the first centred at 150. Each call replaces the labels
+            // drawn before.
             double max = 120;
             double semiMax = max / 2;
             double startAngle = semiMax + 90;
@@ -153,7 +157,7 @@ namespace ACCWidgets
         {
             switch (_gearNumber)
             {
-                // Values outside 0 to 7 leave all three texts unchanged.
+                // Values outside 0 to 8 leave all three texts unchanged.
                 default:
                     break;
                 case 0:
@@ -167,12 +171,13 @@ namespace ACCWidgets
                 case 4:
                 case 5:
                 case 6:
+                case 7:
                     gearDown.Text = _gearText[_gearNumber - 1];
                     gear.Text = _gearText[_gearNumber];
                     gearUp.Text = _gearText[_gearNumber + 1];
                     break;
-                // For key 7 the up text is blank.
-                case 7:
+                // For key 8, the seventh gear, the up text is blank.
+                case 8:
                     gearDown.Text = _gearText[_gearNumber - 1];
                     gear.Text = _gearText[_gearNumber];
                     gearUp.Text = string.Empty;
