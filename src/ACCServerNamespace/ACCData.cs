@@ -78,16 +78,16 @@ namespace ACCServerNamespace
                         temp.ForEach(x => {
                             // The match is by ID alone and takes the first hit, so IDs in carList
                             // must stay unique or later rows with the same ID are never found.
-                            // Entries with no row were removed above, so toy is never null.
-                            var toy = ACCData.carList.Where(y => y.ID.Equals(x.Id)).FirstOrDefault();
+                            // Entries with no row were removed above, so car is never null.
+                            var car = ACCData.carList.Where(y => y.ID.Equals(x.Id)).FirstOrDefault();
                             // The catalogue value is appended to the Skins folder URL, so it must
                             // be a file name relative to that folder.
                             x.SkinImage = "https://www.skins-host.example/Widget/Skins/" + x.SkinImage;
-                            x.Model = toy.model;
+                            x.Model = car.model;
                             // carList holds only the emblem file name, so "audi.png" becomes the
                             // emblem folder URL followed by audi.png.
-                            x.ManufImage = "https://www.skins-host.example/emblem/" + toy.emblem;
-                            x.CarGroup = toy.cargroup;
+                            x.ManufImage = "https://www.skins-host.example/emblem/" + car.emblem;
+                            x.CarGroup = car.cargroup;
 
                             // Id -1 matches the "All" row of carList rather than a car, so its
                             // button is hidden and Status is preset to 1.
@@ -808,7 +808,7 @@ namespace ACCServerNamespace
         {
             public Car() { }
             public Car(string model, int ID) { this.model = model; this.ID = ID; }
-            public Car(string model, int ID, string emblem, string cargoup) { this.model = model; this.ID = ID; this.emblem = emblem; this.cargroup = cargoup; }
+            public Car(string model, int ID, string emblem, string cargroup) { this.model = model; this.ID = ID; this.emblem = emblem; this.cargroup = cargroup; }
             public string model { get; set; }
             public int ID { get; set; }
             public string emblem { get; set; }

@@ -442,7 +442,7 @@ namespace ACCWidgets
         {
             this.Dispatcher.Invoke(() =>
             {
-                RotateTransform r, l;
+                RotateTransform carRotation, damageRotation;
                 // Steering rotation is shown only above 50 km/h and outside a dead band of ±0.01.
                 // In every other case both transforms go back to 0, so no tilt is left over.
                 if (Physics.SpeedKmh > 50)
@@ -452,23 +452,23 @@ namespace ACCWidgets
                         // The angle is the steer value times 25 degrees, e.g. 0.4 gives 10°. The
                         // car and the damage canvas turn about different centres, (70,130) and
                         // (140,130).
-                        r = new RotateTransform(Physics.SteerAngle * 25, 70, 130);
-                        l = new RotateTransform(Physics.SteerAngle * 25, 140, 130);
+                        carRotation = new RotateTransform(Physics.SteerAngle * 25, 70, 130);
+                        damageRotation = new RotateTransform(Physics.SteerAngle * 25, 140, 130);
                     }
                     else
                     {
-                        r = new RotateTransform(0);
-                        l = new RotateTransform(0);
+                        carRotation = new RotateTransform(0);
+                        damageRotation = new RotateTransform(0);
                     }
                 }
                 else
                 {
-                    r = new RotateTransform(0);
-                    l = new RotateTransform(0);
+                    carRotation = new RotateTransform(0);
+                    damageRotation = new RotateTransform(0);
                 }
 
-                main.car.RenderTransform = r;
-                main.damageCan.RenderTransform = l;
+                main.car.RenderTransform = carRotation;
+                main.damageCan.RenderTransform = damageRotation;
 
             });
         }
@@ -797,7 +797,7 @@ namespace ACCWidgets
 
         #region Methods
         #region TestGear
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void TestGearUp_Click(object sender, RoutedEventArgs e)
         {
             // The test gear stays within -1 to 6.
             if (actGear + 1 > 6) return;
@@ -805,7 +805,7 @@ namespace ACCWidgets
             SetGear(actGear);
         }
 
-        private void Button_Click_1(object sender, RoutedEventArgs e)
+        private void TestGearDown_Click(object sender, RoutedEventArgs e)
         {
             if (actGear - 1 < -1) return;
             actGear--;
@@ -826,12 +826,12 @@ namespace ACCWidgets
         }
         #endregion
 
-        private void Button_Click_2(object sender, RoutedEventArgs e)
+        private void TestPitIn_Click(object sender, RoutedEventArgs e)
         {
             SetPitstopMode(true);
         }
 
-        private void Button_Click_3(object sender, RoutedEventArgs e)
+        private void TestPitOut_Click(object sender, RoutedEventArgs e)
         {
             SetPitstopMode(false);
         }

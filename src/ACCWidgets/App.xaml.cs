@@ -49,11 +49,11 @@ namespace ACCWidgets
             get { return staticInfo; }
             set { staticInfo = value; }
         }
-        private Graphics graphcis;
+        private Graphics graphics;
         public Graphics Graphics
         {
-            get { return graphcis; }
-            set { graphcis = value; }
+            get { return graphics; }
+            set { graphics = value; }
         }
         private long _ram;
         public long RAM
