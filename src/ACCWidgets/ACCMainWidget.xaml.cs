@@ -482,7 +482,7 @@ namespace ACCWidgets
                 moveDot.X = radius * (Physics.AccG[0] / 2.5);
                 // AccG[1] is halved and AccG[2] divided by 2.5 before both are added, e.g. AccG[1]
                 // = 0 and AccG[2] = 1 give 160 * 0.4 = 64 px.
-                moveDot.Y = radius * ((Physics.AccG[1] / 2f + Physics.AccG[2] / 2.5));
+                moveDot.Y = radius * (Physics.AccG[1] / 2f + Physics.AccG[2] / 2.5);
 
                 main.sphere.RenderTransform = moveDot;
             });
@@ -503,29 +503,17 @@ namespace ACCWidgets
         #region Gauges
         private double CalcTurbo()
         {
-            double dVal;
-
             // The raw value is scaled by 120 for the gauge, e.g. 0.5 becomes 60. The same factor
             // is used for brake and gas.
-            dVal = Physics.TurboBoost * 120.0 / 1.0;
-
-            return dVal;
+            return Physics.TurboBoost * 120.0;
         }
         private double CalcBrake()
         {
-            double dVal;
-
-            dVal = Physics.Brake * 120.0 / 1.0;
-
-            return dVal;
+            return Physics.Brake * 120.0;
         }
         private double CalcGas()
         {
-            double dVal;
-
-            dVal = (Physics.Gas) * 120.0 / 1.0;
-
-            return dVal;
+            return Physics.Gas * 120.0;
         }
         private void CalcSuspension()
         {

@@ -258,7 +258,7 @@ namespace ACCWidgets
                 }
                 catch (Exception ex)
                 {
-                    string tempFile = ACCData.GlobalConnection.ApplicationFolder + "\\" + "\\" + FeatureID + ".xml";
+                    string tempFile = ACCData.GlobalConnection.ApplicationFolder + "\\" + FeatureID + ".xml";
                     Features newFeatures = ACCFileFunctions.GetDefaultFeatures(machineName, FeatureID, Version);
                     ACCData.GlobalFeatures = newFeatures;
                     ACCFileFunctions.WriteFeatureData(tempFile, newFeatures);
@@ -323,8 +323,7 @@ namespace ACCWidgets
             {
                 using (WebClient client = new WebClient())
                 {
-                    ACCServerManagerData loginReply = null;
-                    loginReply = ACCFileFunctions.ReadSMData(ACCFileFunctions.Decrypt(new MemoryStream(client.DownloadData("https://www.widget-host.example/ACCClientData/paypal_enc.xml"))));
+                    ACCServerManagerData loginReply = ACCFileFunctions.ReadSMData(ACCFileFunctions.Decrypt(new MemoryStream(client.DownloadData("https://www.widget-host.example/ACCClientData/paypal_enc.xml"))));
                     foreach (var item in loginReply.LoginData)
                     {
                         switch (item.Key)
